@@ -75,6 +75,48 @@ namespace QuickCode2010
 
         private EnvDTE80.TextDocumentKeyPressEvents keyPressEvents;
 
+        /// <summary>Implements the OnConnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being loaded.</summary>
+        /// <param term='application'>Root object of the host application.</param>
+        /// <param term='connectMode'>Describes how the Add-in is being loaded.</param>
+        /// <param term='addInInst'>Object representing this Add-in.</param>
+        /// <seealso class='IDTExtensibility2' />
+        public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
+        {
+            try
+            {
+                _applicationObject = (DTE2)application;
+                _addInInstance = (EnvDTE.AddIn)addInInst;
+                if (connectMode == ext_ConnectMode.ext_cm_UISetup)
+                {
+                    object[] contextGUIDS = new object[] { };
+                    Commands2 commands = (Commands2)_applicationObject.Commands;
+                    string[,] names = { { "QuickCodeEditor", "QuickCode Editor" }, { "InsertQuickCode", "Insert QuickCode..." }, { "CreateQuickCode", "Create QuickCode from selection..." }, { "ReplaceQuickCode", "Replace QuickCode" } };
+                    for (int i = 0; i < names.GetLength(0); i++)
+                        commands.AddNamedCommand2(_addInInstance, names[i, 0], names[i, 1], names[i, 1], true, 59, ref contextGUIDS, (int)vsCommandStatus.vsCommandStatusSupported + (int)vsCommandStatus.vsCommandStatusEnabled, (int)vsCommandStyle.vsCommandStylePictAndText, vsCommandControlType.vsCommandControlTypeButton);
+                }
+                else
+                {
+                    ReadLanguages(_applicationObject);
+
+                    object control = null;
+                    toolWindow = ((Windows2)_applicationObject.Windows).CreateToolWindow2(_addInInstance, GetType().Assembly.Location, "MiroVel.QuickCode2010.QuickCodeToolWindowControl", "QuickCode Editor", "{5B6C3A1E-2D47-4F8B-9C1A-7E3D2F4A6B80}", ref control);
+                    toolWindowControl = (MiroVel.QuickCode2010.QuickCodeToolWindowControl)control;
+                    toolWindowControl.AddIn = this;
+
+                    keyPressEvents = ((Events2)_applicationObject.Events).get_TextDocumentKeyPressEvents(null);
+                    keyPressEvents.BeforeKeyPress += new _dispTextDocumentKeyPressEvents_BeforeKeyPressEventHandler(BeforeKeyPress);
+
+                    if (File.Exists(QuickCodeFileName))
+                        LoadQuickCodes(QuickCodeFileName);
+                    toolWindowControl.UpdateList(null);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex, "Error in OnConnection");
+            }
+        }
+
         /// <summary>Implements the OnDisconnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being unloaded.</summary>
         /// <param term='disconnectMode'>Describes how the Add-in is being unloaded.</param>
         /// <param term='custom'>Array of parameters that are host application specific.</param>

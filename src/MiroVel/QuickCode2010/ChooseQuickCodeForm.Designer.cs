@@ -1,0 +1,69 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace MiroVel.QuickCode2010
+{
+    partial class ChooseQuickCodeForm
+    {
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.listView = new ListView();
+            this.patternColumn = new ColumnHeader();
+            this.descriptionColumn = new ColumnHeader();
+            this.OKButton = new Button();
+            this.cancelButton = new Button();
+            this.SuspendLayout();
+            this.listView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.listView.Columns.AddRange(new ColumnHeader[] {
+            this.patternColumn,
+            this.descriptionColumn});
+            this.listView.FullRowSelect = true;
+            this.listView.HideSelection = false;
+            this.listView.Location = new Point(3, 3);
+            this.listView.MultiSelect = false;
+            this.listView.Size = new Size(516, 325);
+            this.listView.View = View.Details;
+            this.listView.SelectedIndexChanged += new System.EventHandler(this.listView_SelectedIndexChanged);
+            this.listView.DoubleClick += new System.EventHandler(this.listView_DoubleClick);
+            this.patternColumn.Text = "Pattern";
+            this.patternColumn.Width = 200;
+            this.descriptionColumn.Text = "Description";
+            this.descriptionColumn.Width = 290;
+            this.OKButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.OKButton.DialogResult = DialogResult.OK;
+            this.OKButton.Enabled = false;
+            this.OKButton.Location = new Point(363, 334);
+            this.OKButton.Size = new Size(75, 23);
+            this.OKButton.Text = "OK";
+            this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.cancelButton.DialogResult = DialogResult.Cancel;
+            this.cancelButton.Location = new Point(444, 334);
+            this.cancelButton.Size = new Size(75, 23);
+            this.cancelButton.Text = "Cancel";
+            this.AcceptButton = this.OKButton;
+            this.CancelButton = this.cancelButton;
+            this.ClientSize = new Size(521, 361);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.OKButton);
+            this.Controls.Add(this.listView);
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "Choose QuickCode";
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private ListView listView;
+        private ColumnHeader patternColumn;
+        private ColumnHeader descriptionColumn;
+        private Button OKButton;
+        private Button cancelButton;
+    }
+}
