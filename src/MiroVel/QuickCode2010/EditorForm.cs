@@ -10,7 +10,7 @@ namespace MiroVel.QuickCode2010
     public partial class EditorForm : Form
     {
         private QuickCode quickCode;
-        private Dictionary<string, string> expansions = new Dictionary<string, string>();
+        private Dictionary<string, string> expansions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private string language;
 
         public EditorForm(AddIn addIn, QuickCode quickCode)
@@ -27,14 +27,14 @@ namespace MiroVel.QuickCode2010
             foreach (string name in quickCode.ExpandedLanguageNames)
             {
                 expansions[name] = quickCode.ExpansionForLanguage(name);
-                if (!languageComboBox.Items.Contains(name))
+                if (languageComboBox.FindStringExact(name) < 0)
                     languageComboBox.Items.Add(name);
             }
 
             // Start at the quickcode's first expanded language
             foreach (string name in expansions.Keys)
             {
-                languageComboBox.SelectedItem = name;
+                languageComboBox.SelectedIndex = languageComboBox.FindStringExact(name);
                 break;
             }
             if (languageComboBox.SelectedIndex < 0 && languageComboBox.Items.Count > 0)

@@ -11,7 +11,8 @@ namespace MiroVel.QuickCode2010
         private string pattern;
         private QuickCodeParameter[] arguments;
         private Regex regex;
-        private Dictionary<string, string> expansions = new Dictionary<string, string>();
+        // Language names are registry key names, which ignore case
+        private Dictionary<string, string> expansions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public QuickCode(string pattern, string description)
         {

@@ -35,7 +35,7 @@ namespace MiroVel.QuickCode2010
 
         public void SetLanguage(string name)
         {
-            languageComboBox.SelectedItem = name;
+            languageComboBox.SelectedIndex = languageComboBox.FindStringExact(name);
         }
 
         /// <summary>Refill the list and select the quickcode; null selects nothing</summary>
