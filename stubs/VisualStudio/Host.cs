@@ -177,7 +177,7 @@ namespace VisualStudio
         {
             points.Clear();
             selection.Anchor = NewPoint(TextBox.SelectionStart);
-            selection.Active = NewPoint(TextBox.SelectionStart + TextBox.SelectionLength);
+            selection.Active = NewPoint(TextBox.SelectionStart + TextBox.SelectedText.Length);
             call();
             TextBox.Select(Math.Min(selection.Anchor.Offset, selection.Active.Offset), Math.Abs(selection.Active.Offset - selection.Anchor.Offset));
         }
