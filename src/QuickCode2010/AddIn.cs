@@ -280,23 +280,25 @@ namespace QuickCode2010
                     if (chooseForm.ShowDialog() == DialogResult.OK)
                     {
                         MiroVel.QuickCode2010.QuickCode quickCode = chooseForm.SelectedQuickCode;
-                        MiroVel.QuickCode2010.InsertQuickCodeForm form = new MiroVel.QuickCode2010.InsertQuickCodeForm(quickCode, languageName);
-                        if (form.ShowDialog() == DialogResult.OK)
+                        using (MiroVel.QuickCode2010.InsertQuickCodeForm form = new MiroVel.QuickCode2010.InsertQuickCodeForm(quickCode, languageName))
                         {
-                            TextSelection selection = (TextSelection)_applicationObject.ActiveDocument.Selection;
-                            EditPoint startPoint = selection.ActivePoint.CreateEditPoint();
-                            // endPoint is moved to the start of the line while startPoint stays at
-                            // the caret.
-                            EditPoint endPoint = startPoint.CreateEditPoint();
-                            endPoint.StartOfLine();
+                            if (form.ShowDialog() == DialogResult.OK)
+                            {
+                                TextSelection selection = (TextSelection)_applicationObject.ActiveDocument.Selection;
+                                EditPoint startPoint = selection.ActivePoint.CreateEditPoint();
+                                // endPoint is moved to the start of the line while startPoint stays at
+                                // the caret.
+                                EditPoint endPoint = startPoint.CreateEditPoint();
+                                endPoint.StartOfLine();
 
-                            // Text from the line start to the caret, trimmed, becomes the #LINE#
-                            // value.
-                            string originalLine = endPoint.GetText(startPoint).Trim();
+                                // Text from the line start to the caret, trimmed, becomes the #LINE#
+                                // value.
+                                string originalLine = endPoint.GetText(startPoint).Trim();
 
-                            // The arguments are passed crosswise, so Expand replaces the range
-                            // from the start of the line up to the caret.
-                            Expand(form.Expansion, selection, endPoint, startPoint, languageName, originalLine);
+                                // The arguments are passed crosswise, so Expand replaces the range
+                                // from the start of the line up to the caret.
+                                Expand(form.Expansion, selection, endPoint, startPoint, languageName, originalLine);
+                            }
                         }
                     }
                 }
@@ -369,14 +371,16 @@ namespace QuickCode2010
                     newQuickCode.AddExpansion(language, text);
 
                     /// Show editor
-                    MiroVel.QuickCode2010.EditorForm dlg = new MiroVel.QuickCode2010.EditorForm(this, newQuickCode);
-                    if (dlg.ShowDialog(ToolWindowControl) == DialogResult.OK)
+                    using (MiroVel.QuickCode2010.EditorForm dlg = new MiroVel.QuickCode2010.EditorForm(this, newQuickCode))
                     {
-                        // Added to the list and saved only when the editor is confirmed.
-                        // Cancelling discards the quickcode.
-                        QuickCodes.Add(newQuickCode);
-                        toolWindowControl.UpdateList(newQuickCode);
-                        toolWindowControl.Save();
+                        if (dlg.ShowDialog(ToolWindowControl) == DialogResult.OK)
+                        {
+                            // Added to the list and saved only when the editor is confirmed.
+                            // Cancelling discards the quickcode.
+                            QuickCodes.Add(newQuickCode);
+                            toolWindowControl.UpdateList(newQuickCode);
+                            toolWindowControl.Save();
+                        }
                     }
                 }
             }
@@ -620,6 +624,7 @@ namespace QuickCode2010
             // Each subkey under the IDE's Text Editor registry key becomes a language name.
             RegistryKey textEditorKey = Registry.CurrentUser.OpenSubKey(registryPath + "\\Text Editor");
             string[] subKeys = textEditorKey.GetSubKeyNames();
+            textEditorKey.Close();
             List<string> subKeyList = new List<string>(subKeys);
 
             /// Remove known non-language keys 
