@@ -268,7 +268,7 @@ namespace QuickCode2010
             // picks which expansion is used.
             if (
                 _applicationObject.ActiveWindow.Type == vsWindowType.vsWindowTypeDocument
-                && _applicationObject.ActiveDocument.Kind == "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}" // Text File
+                && _applicationObject.ActiveDocument.Kind == Constants.vsDocumentKindText
                 && !_applicationObject.ActiveDocument.ReadOnly
                 && _applicationObject.ActiveDocument.Language != null
                 && _applicationObject.ActiveDocument.Language != ""
@@ -310,7 +310,7 @@ namespace QuickCode2010
             // ReadOnly is not checked because this only reads the selection.
             if (
                 _applicationObject.ActiveWindow.Type == vsWindowType.vsWindowTypeDocument
-                && _applicationObject.ActiveDocument.Kind == "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}" // Text File
+                && _applicationObject.ActiveDocument.Kind == Constants.vsDocumentKindText
                 && _applicationObject.ActiveDocument.Language != null
                 && _applicationObject.ActiveDocument.Language != ""
                 )
@@ -496,7 +496,7 @@ namespace QuickCode2010
         {
             if (
                 _applicationObject.ActiveWindow.Type == vsWindowType.vsWindowTypeDocument
-                && _applicationObject.ActiveDocument.Kind == "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}" // Text File
+                && _applicationObject.ActiveDocument.Kind == Constants.vsDocumentKindText
                 && !_applicationObject.ActiveDocument.ReadOnly
                 && _applicationObject.ActiveDocument.Language != null
                 && _applicationObject.ActiveDocument.Language != ""

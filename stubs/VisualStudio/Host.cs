@@ -83,7 +83,7 @@ namespace VisualStudio
         public Undo UndoContext { get; private set; }
         public string RegistryRoot { get { return "Software\\Microsoft\\VisualStudio\\10.0"; } }
         public vsWindowType Type { get { return vsWindowType.vsWindowTypeDocument; } }
-        public string Kind { get { return "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}"; } }
+        public string Kind { get { return Constants.vsDocumentKindText; } }
         public bool ReadOnly { get { return (File.GetAttributes(file) & FileAttributes.ReadOnly) != 0; } }
         public object Selection { get { return Stand.Wrap(selection, typeof(TextSelection)); } }
 
