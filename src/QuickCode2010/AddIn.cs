@@ -285,19 +285,19 @@ namespace QuickCode2010
                             if (form.ShowDialog() == DialogResult.OK)
                             {
                                 TextSelection selection = (TextSelection)_applicationObject.ActiveDocument.Selection;
-                                EditPoint startPoint = selection.ActivePoint.CreateEditPoint();
-                                // endPoint is moved to the start of the line while startPoint stays at
+                                EditPoint endPoint = selection.ActivePoint.CreateEditPoint();
+                                // startPoint is moved to the start of the line while endPoint stays at
                                 // the caret.
-                                EditPoint endPoint = startPoint.CreateEditPoint();
-                                endPoint.StartOfLine();
+                                EditPoint startPoint = endPoint.CreateEditPoint();
+                                startPoint.StartOfLine();
 
                                 // Text from the line start to the caret, trimmed, becomes the #LINE#
                                 // value.
-                                string originalLine = endPoint.GetText(startPoint).Trim();
+                                string originalLine = startPoint.GetText(endPoint).Trim();
 
-                                // The arguments are passed crosswise, so Expand replaces the range
-                                // from the start of the line up to the caret.
-                                Expand(form.Expansion, selection, endPoint, startPoint, languageName, originalLine);
+                                // Expand replaces the range from the start of the line up to the
+                                // caret.
+                                Expand(form.Expansion, selection, startPoint, endPoint, languageName, originalLine);
                             }
                         }
                     }
