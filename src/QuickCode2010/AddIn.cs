@@ -404,18 +404,17 @@ namespace QuickCode2010
             }
             else
             {
-                bool wasOpen;
+                bool openedUndoContext;
 
-                // wasOpen is true only when this method opened the undo context. An outer context
-                // the caller opened is left for the caller to close.
+                // An outer undo context that the caller opened is left for the caller to close.
                 if (startPoint.DTE.UndoContext.IsOpen)
                 {
                     /// UNDO context was already open
-                    wasOpen = false;
+                    openedUndoContext = false;
                 }
                 else
                 {
-                    wasOpen = true;
+                    openedUndoContext = true;
                     // The whole insert, caret move, marker delete and reformat undo as one step.
                     selection.DTE.UndoContext.Open("QuickCode.NET 2010", false);
                 }
@@ -463,7 +462,7 @@ namespace QuickCode2010
                 }
 
                 // Closes only the context this method opened.
-                if (wasOpen)
+                if (openedUndoContext)
                     selection.DTE.UndoContext.Close();
             }
         }
