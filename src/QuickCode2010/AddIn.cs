@@ -433,7 +433,7 @@ namespace QuickCode2010
                 // Searched after the #USER#, #LINE# and #DATE# substitutions so the offset
                 // includes their replaced lengths. Only the first "%." is used, and -1 means there
                 // is no marker.
-                int cursor = expansion.Replace("\r\n", "\n").IndexOf("%.");
+                int cursor = expansion.IndexOf("%.");
 
                 /// Insert expansion
                 startPoint.ReplaceText(endPoint, expansion, (int)vsEPReplaceTextOptions.vsEPReplaceTextNormalizeNewlines);
@@ -515,7 +515,7 @@ namespace QuickCode2010
 
             string rest = start.GetText(end).Trim();
             // An empty or whitespace-only line never matches, and the Tab goes through.
-            if (rest.Trim().Length > 0)
+            if (rest.Length > 0)
             {
                 string language = start.DTE.ActiveWindow.Document.Language;
                 ToolWindowControl.SetLanguage(language);
