@@ -563,14 +563,10 @@ namespace QuickCode2010
                         /// Find all matches with maxArguments
                         MiroVel.QuickCode2010.QuickCodeMatch[] bestMatches = new MiroVel.QuickCode2010.QuickCodeMatch[maxArgumentsCount];
                         int bestIndex = 0;
+                        foreach (MiroVel.QuickCode2010.QuickCodeMatch m in matches)
                         {
-                            int i = 0;
-                            foreach (MiroVel.QuickCode2010.QuickCodeMatch m in matches)
-                            {
-                                if (m.QuickCode.Arguments.Length == maxArguments)
-                                    bestMatches[bestIndex++] = matches[i];
-                                i++;
-                            }
+                            if (m.QuickCode.Arguments.Length == maxArguments)
+                                bestMatches[bestIndex++] = m;
                         }
 
                         /// Show mini editor
